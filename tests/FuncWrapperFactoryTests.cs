@@ -1,0 +1,12 @@
+using eBxyEclHkSk4759V2U;
+using Xunit;
+
+public class FuncWrapperFactoryTests
+{
+    [Fact]
+    public void WrapperInvokesTheWrappedFunction()
+    {
+        var wrapper = FuncWrapperFactory<string>.Create(s => s.Length * 2);
+        Assert.Equal(10, wrapper.Invoke("hello"));
+    }
+}
