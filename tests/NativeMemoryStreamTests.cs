@@ -33,6 +33,18 @@ public class NativeMemoryStreamTests
     }
 
     [Fact]
+    public void CopyToReportsTheStreamUnreadableAndWritesIntoIt()
+    {
+        using (var stream = new NativeMemoryStream(4))
+        {
+            new MemoryStream(new byte[] { 4, 5, 6 }).CopyTo(stream);
+
+            Assert.False(stream.CanRead);
+            Assert.Equal(new byte[] { 4, 5, 6 }, ReadBlock(stream.GetBufferPointer(), 3));
+        }
+    }
+
+    [Fact]
     public void SeekFromBeginOverwritesInPlaceAndOtherOriginsThrow()
     {
         using (var stream = new NativeMemoryStream(16))

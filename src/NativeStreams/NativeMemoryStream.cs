@@ -94,7 +94,7 @@ namespace NativeStreams
             {
             get
                 {
-                throw new System.NotSupportedException();
+                return false;
                 }
             }
         
