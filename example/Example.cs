@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Runtime.InteropServices;
 using Comparers;
-using eBxyEclHkSk4759V2U;
+using FuncWrappers;
 using NativeStreams;
 using ScintillaNET;
 

@@ -1,4 +1,4 @@
-using eBxyEclHkSk4759V2U;
+using FuncWrappers;
 using Xunit;
 
 public class FuncWrapperFactoryTests

@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.CSharp;
 using System.CodeDom.Compiler;
 
-namespace eBxyEclHkSk4759V2U
+namespace FuncWrappers
 {
     /// <summary>
     /// Creates function wrappers for a given input type
@@ -15,6 +15,6 @@ namespace eBxyEclHkSk4759V2U
         /// Wraps the given function
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static sGK3O4ecMNorOw4myg.VsOQv2UdPWvFLiSVS3<TInput, TResult> Create<TResult>(Func<TInput, TResult> func) => new sGK3O4ecMNorOw4myg.VsOQv2UdPWvFLiSVS3<TInput, TResult>(func);
+        public static FuncWrapper<TInput, TResult> Create<TResult>(Func<TInput, TResult> func) => new FuncWrapper<TInput, TResult>(func);
     }
 }
