@@ -1,8 +1,5 @@
 using System;
-using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using Microsoft.CSharp;
-using System.CodeDom.Compiler;
 
 namespace FuncWrappers
 {
