@@ -85,7 +85,7 @@ namespace NativeStreams
             
             // Bytes land at position, so after a Seek backwards they overwrite earlier data, and
             // length grows only when writing past its old end.
-            System.Runtime.InteropServices.Marshal.Copy(buffer, offset, (System.IntPtr)((long)ptr + position), count);
+            System.Runtime.InteropServices.Marshal.Copy(buffer, offset, ptr + position, count);
             position += count;
             length = System.Math.Max(length, position);
             }
