@@ -14,11 +14,11 @@ namespace ScintillaNET {
         private void EnsureGapCapacity(int length)
         {
             if (length > gapEnd - gapStart) {
-                int newCapacity = Count + length;
-                int doubled = buffer.Length * 2;
+                int required = Count + length;
+                int newCapacity = buffer.Length * 2;
                 // Doubling a zero-length buffer gives zero, so the required size takes over.
-                if (doubled < newCapacity) { doubled = newCapacity; }
-                T[] newBuffer = new T[doubled];
+                if (newCapacity < required) { newCapacity = required; }
+                T[] newBuffer = new T[newCapacity];
                 // The tail keeps its distance from the array end, so the gap widens where it is.
                 // E.g. length 4, gapStart = gapEnd = 2, one item: size max(8, 5) = 8, tail at
                 // 6..7, gap 2..5.
@@ -65,24 +65,24 @@ namespace ScintillaNET {
                 if (gapEnd - gapStart == 0) {
                     gapStart = (gapEnd = index);
                 } else if (index < gapStart) {
-                    int i = gapStart - index;
+                    int moveCount = gapStart - index;
                     // Only min(gap size, moved count) slots starting at index lie outside the
                     // copied block, and clearing them drops stale references. E.g. gapStart 5,
                     // gapEnd 8, index 3: items 3..4 move to 6..7, then slots 3..4 are cleared.
-                    int j = (gapEnd - gapStart < i) ? (gapEnd - gapStart) : i;
-                    System.Array.Copy(buffer, index, buffer, gapEnd - i, i);
-                    gapStart -= i;
-                    gapEnd -= i;
-                    System.Array.Clear(buffer, index, j);
+                    int clearCount = (gapEnd - gapStart < moveCount) ? (gapEnd - gapStart) : moveCount;
+                    System.Array.Copy(buffer, index, buffer, gapEnd - moveCount, moveCount);
+                    gapStart -= moveCount;
+                    gapEnd -= moveCount;
+                    System.Array.Clear(buffer, index, clearCount);
                 } else {
-                    int i = index - gapStart;
+                    int moveCount = index - gapStart;
                     // Slots below index were overwritten by the moved items, so only those from
                     // max(index, old gapEnd) up to the new gapEnd are cleared.
-                    int j = (index > gapEnd) ? index : gapEnd;
-                    System.Array.Copy(buffer, gapEnd, buffer, gapStart, i);
-                    gapStart += i;
-                    gapEnd += i;
-                    System.Array.Clear(buffer, j, gapEnd - j);
+                    int clearStart = (index > gapEnd) ? index : gapEnd;
+                    System.Array.Copy(buffer, gapEnd, buffer, gapStart, moveCount);
+                    gapStart += moveCount;
+                    gapEnd += moveCount;
+                    System.Array.Clear(buffer, clearStart, gapEnd - clearStart);
                 }
             }
         }
